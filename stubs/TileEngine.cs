@@ -22,7 +22,7 @@ namespace SOAENGINELib
     /// </summary>
     public abstract class GDSOperator : IGDSOperator
     {
-        protected readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
+        private readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
 
         public bool Executed { get; private set; }
 
