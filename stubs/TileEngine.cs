@@ -96,7 +96,8 @@ namespace GeoGlobeTileProviderLib
 {
     /// <summary>
     /// A tile cache at its "DatasetPath": ":memory:" (any case) is held in memory, any other path
-    /// is a file that CommitChanges writes.
+    /// is a file that CommitChanges writes. It does not open where a folder stands or where the
+    /// file's folder is missing.
     /// </summary>
     public class AloneTileProviderClass : GDSOperator, ITileProvider, ITileProviderTransaction, ITileProviderMetadata
     {
@@ -113,7 +114,8 @@ namespace GeoGlobeTileProviderLib
         protected override bool Run()
         {
             if (InMemory) return true;
-            return Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(DatasetPath)));
+            string path = Path.GetFullPath(DatasetPath);
+            return !Directory.Exists(path) && Directory.Exists(Path.GetDirectoryName(path));
         }
 
         public void CommitChanges()

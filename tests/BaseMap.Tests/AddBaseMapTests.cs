@@ -122,7 +122,8 @@ namespace BaseMap.Tests
             string missing = Path.Combine(NewFolder(), "none", "Missing.cache");
             ApplicationClass app = new ApplicationClass(WriteConfig(Map("Mixed",
                 SubLayer("Relative", "Relative", "Relative.cache") + SubLayer("Rooted", "Rooted", rooted) +
-                SubLayer("Memory", "Memory", ":MEMORY:") + SubLayer("Missing", "Missing", missing))));
+                SubLayer("Memory", "Memory", ":MEMORY:") + SubLayer("Missing", "Missing", missing) +
+                SubLayer("Empty", "Empty", ""))));
             IDealEvent addin = Connect(app);
             Assert.True(AddBaseMap(addin, "Mixed"));
             string cacheFolder = Path.Combine(Path.GetDirectoryName(app.ApplicationPath), "Cache");
