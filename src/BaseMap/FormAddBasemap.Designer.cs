@@ -10,6 +10,10 @@ namespace BaseMap
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                m_ImageList.Dispose();
+            }
             base.Dispose(disposing);
         }
 

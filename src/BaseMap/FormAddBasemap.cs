@@ -68,11 +68,13 @@ namespace BaseMap
         }
 
         /// <summary>
-        /// ":memory:" (any case) and rooted paths pass unchanged; relative paths resolve under
-        /// CacheBaseFolder, so that folder must be set first.
+        /// An empty path (no cache), ":memory:" (any case) and rooted paths pass unchanged; relative
+        /// paths resolve under CacheBaseFolder, so that folder must be set first.
         /// </summary>
         private string MakeCachePath(string str)
         {
+            if (string.IsNullOrEmpty(str))
+                return str;
             if (string.Compare(str, ":memory:", true) == 0)
                 return str;
             if (Path.IsPathRooted(str))
