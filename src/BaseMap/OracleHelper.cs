@@ -5,6 +5,7 @@ using Oracle.ManagedDataAccess.Types;
 using System.Data;
 using System.Data.OleDb;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace basemap
@@ -127,6 +128,7 @@ namespace basemap
                     ms.Write(buffer, 0, buffer.Length);
                     ms.Seek(0, SeekOrigin.Begin);
                     BinaryFormatter serializeObj = new BinaryFormatter();
+                    serializeObj.Binder = new ResultBinder();
                     owner = serializeObj.Deserialize(ms) as T;
                     ms.Close();
                 }
@@ -134,6 +136,29 @@ namespace basemap
             catch (Exception ex)
             { msg = ex.Message; }
             return owner;
+        }
+
+        /// <summary>
+        /// 服务返回的数据只允许数据表及单个值所用的类型，其余类型拒绝反序列化
+        /// </summary>
+        private sealed class ResultBinder : SerializationBinder
+        {
+            private static readonly string[] AllowedTypes = {
+                "System.Data.DataTable", "System.Data.SerializationFormat", "System.Data.MappingType",
+                "System.Data.DataSetDateTime", "System.Data.PropertyCollection", "System.Version",
+                "System.UnitySerializationHolder", "System.Collections.ArrayList", "System.Collections.BitArray",
+                "System.Collections.Hashtable", "System.Decimal", "System.DateTime", "System.TimeSpan" };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type != null && (type.Assembly == typeof(object).Assembly || type.Assembly == typeof(DataTable).Assembly)
+                    && (type.IsPrimitive || Array.IndexOf(AllowedTypes, type.FullName) >= 0))
+                {
+                    return type;
+                }
+                throw new SerializationException("不允许反序列化的类型: " + typeName);
+            }
         }
 
         public byte[] Serialization<T>(T obj, ref string msg) where T : class
