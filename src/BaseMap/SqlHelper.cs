@@ -158,9 +158,10 @@ namespace basemap
                     object obj = cmd.ExecuteScalar();
                     count = Convert.ToInt32(obj);
                 }
-                catch
+                catch (System.Exception ex)
                 {
                     count = 0;
+                    ress = ex.Message;
                 }
                 finally
                 {
@@ -551,6 +552,7 @@ namespace basemap
                     {
                         sbSql.Clear();
                         sbTBName = dbtemp.DataBaseName + "." + dbtemp.TableName + ":";
+                        if (dbtemp.LisRows.Count == 0) continue;
                         Dictionary<string, SqlParameter> pDic = GetSqlByDBClass(dbtemp.LisRows[0], dbtemp.DataBaseName, dbtemp.TableName, sbSql);
                         foreach (EISqlDataRow ertemp in dbtemp.LisRows)
                         {
@@ -703,6 +705,7 @@ namespace basemap
                     foreach (DBSqlClass dbtemp in lisTab)
                     {
                         sbSql.Clear();
+                        if (dbtemp.LisRows.Count == 0) continue;
                         Dictionary<string, SqlParameter> pDic = GetUpdateSqlByDBClass(dbtemp.LisRows[0], dbtemp.DataBaseName, dbtemp.TableName, sbSql);
                         foreach (EISqlDataRow ertemp in dbtemp.LisRows)
                         {
@@ -844,15 +847,15 @@ namespace basemap
                     {
                         if (ertemp.FieldParm == 1)
                         {
-                            strSqlTemp.AppendFormat(",{0}=${0}$", ertemp.FieldName);
+                            strSqlTemp.AppendFormat(" and {0}=${0}$", ertemp.FieldName);
                         }
                         else if (ertemp.FieldParm == 2)
                         {
-                            strSqlTemp.AppendFormat(",{0}='${0}$'", ertemp.FieldName);
+                            strSqlTemp.AppendFormat(" and {0}='${0}$'", ertemp.FieldName);
                         }
                         else
                         {
-                            strSqlTemp.AppendFormat(",{0}=@{0}", ertemp.FieldName);
+                            strSqlTemp.AppendFormat(" and {0}=@{0}", ertemp.FieldName);
                             dicRows.Add(ertemp.FieldName, new SqlParameter("@" + ertemp.FieldName, ertemp.FieldEnum));
                         }
                     }
