@@ -36,9 +36,9 @@ namespace BaseMap
                     return null;
                 }
                 ITileProvider vobj = null;
-                if (GeoStarDesktop6.CBaseMap.m_CahceProvider.ContainsKey(CachePath))
+                if (GeoStarDesktop6.CBaseMap.m_CacheProvider.ContainsKey(CachePath))
                 {
-                    vobj = (ITileProvider)GeoStarDesktop6.CBaseMap.m_CahceProvider[CachePath];
+                    vobj = GeoStarDesktop6.CBaseMap.m_CacheProvider[CachePath];
                 }
                 else
                 {
@@ -56,7 +56,7 @@ namespace BaseMap
                     vobj = op as ITileProvider;
                     if (string.Compare(CachePath, ":memory:", true) != 0)
                     {
-                        GeoStarDesktop6.CBaseMap.m_CahceProvider[CachePath] = vobj;
+                        GeoStarDesktop6.CBaseMap.m_CacheProvider[CachePath] = vobj;
                     }
                 }
                 return vobj;

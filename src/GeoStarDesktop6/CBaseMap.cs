@@ -20,7 +20,7 @@ namespace GeoStarDesktop6
         /// Keyed by cache path so sub-layers sharing a cache path reuse one provider; entries may
         /// be null when a provider could not be opened.
         /// </summary>
-        internal static Dictionary<string, ITileProvider> m_CahceProvider = new Dictionary<string, ITileProvider>();
+        internal static Dictionary<string, ITileProvider> m_CacheProvider = new Dictionary<string, ITileProvider>();
 
         #region IExtensibility 成员
 
@@ -36,7 +36,7 @@ namespace GeoStarDesktop6
         /// </summary>
         private void Close()
         {
-            foreach (ITileProvider obj in m_CahceProvider.Values)
+            foreach (ITileProvider obj in m_CacheProvider.Values)
             {
                 if (obj == null) continue;
                 ITileProviderTransaction trans = obj as ITileProviderTransaction;
