@@ -33,10 +33,10 @@ namespace BaseMap
             vLayer.Name = Caption;
             foreach (CWebmapSubLayer i in this)
             {
-                ILayer vFather = i.CreateLayer();
-                if (vFather != null)
+                ILayer vChildLayer = i.CreateLayer();
+                if (vChildLayer != null)
                 {
-                    vLayer.Add(vFather);
+                    vLayer.Add(vChildLayer);
                 }
             }
             if (vLayer.Count == 0) return null;

@@ -174,7 +174,7 @@ namespace BaseMap
         /// Reads every shared sub-layer once, keyed by config name, so several base maps can refer
         /// to the same definition.
         /// </summary>
-        Dictionary<string, CWebmapSubLayer> AllSubLayers(DesktopHelp.CDesktopHelp vHelp, global::GeoStarDesktop6.IList vList)
+        Dictionary<string, CWebmapSubLayer> AllSubLayers(DesktopHelp.CDesktopHelp vHelp, GeoStarDesktop6.IList vList)
         {
             Dictionary<string, CWebmapSubLayer> vDic = new Dictionary<string, CWebmapSubLayer>();
             if (vList == null) return vDic;
