@@ -4,7 +4,8 @@ using System.Data;
 using System.Data.OleDb;
 
 namespace basemap
-{/**//// <summary>
+{
+    /// <summary>
     /// 获取或设置数据表列
     /// </summary>
     [Serializable]

@@ -18,7 +18,7 @@ namespace basemap
         private string ress = string.Empty;
 
         #region 构造函数
-        /**//// <summary>
+        /// <summary>
         /// 构造函数，默认使用app.xml中的服务地址和超时配置
         /// </summary>
         public OracleHelper()
